@@ -1,0 +1,13 @@
+#!/usr/bin/env bash
+# Builds the program and its tests, runs the tests under Mono and ends with one line: N passed, N failed.
+set -uo pipefail
+cd "$(dirname "$0")"
+out=$(mktemp)
+dotnet test tests/D6180.Tests.csproj 2>&1 | tee "$out"
+rc=${PIPESTATUS[0]}
+summary=$(grep -E '(Passed|Failed)!' "$out" | tail -n 1)
+rm -f "$out"
+passed=$(grep -oP 'Passed:\s*\K\d+' <<<"$summary" || echo 0)
+failed=$(grep -oP 'Failed:\s*\K\d+' <<<"$summary" || echo 0)
+echo "$passed passed, $failed failed"
+[ "$rc" -eq 0 ] && [ -n "$summary" ]
