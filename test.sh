@@ -1,7 +1,10 @@
 #!/usr/bin/env bash
-# Builds the program and its tests, runs the tests under Mono and ends with one line: N passed, N failed.
+# Builds the program, its tests and the driver stand-in (stubs/), runs the tests under Mono and ends
+# with one line: N passed, N failed.
 set -uo pipefail
 cd "$(dirname "$0")"
+gcc -shared -fPIC -o stubs/ptyshim.so stubs/ptyshim.c -ldl || exit 1
+export LD_PRELOAD=$PWD/stubs/ptyshim.so
 out=$(mktemp)
 dotnet test tests/D6180.Tests.csproj 2>&1 | tee "$out"
 rc=${PIPESTATUS[0]}
