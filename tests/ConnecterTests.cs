@@ -14,13 +14,13 @@ using Xunit;
 /// </summary>
 public class DriverFixture : IDisposable
 {
+    readonly string name = Path.Combine(Path.GetTempPath(), "d6180-test-" + Process.GetCurrentProcess().Id);
     readonly Process socat;
     public readonly SerialPort Port;
     internal readonly Connecter Driver;
 
     public DriverFixture()
     {
-        string name = Path.Combine(Path.GetTempPath(), "d6180-test-" + Process.GetCurrentProcess().Id);
         string stub = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DriverStub.exe");
         socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={name} EXEC:\"mono {stub}\"")
         {
@@ -38,6 +38,7 @@ public class DriverFixture : IDisposable
     {
         Port.Close();
         socat.Kill();
+        File.Delete(name);
     }
 }
 

@@ -15,7 +15,7 @@ namespace DriverStub
         const string Version = "STAND-IN\rVer 1.00";
         const int ParameterCount = 27;
         const int ClosedEnd = 1000;     // pulses from the open end (0) to the closed end of the stroke
-        const int Speed = 10;           // pulses per ms
+        const int Speed = 2;            // pulses per ms
         const int MonTotal = 100, MonBlock = 10, MonInterval = 1;
 
         static byte addr = 1;
