@@ -595,22 +595,23 @@ namespace D6180
         public void MonRead_task(MonDatas dst)
         {
             dst.Clear();
-            var rcv = Send(new byte[] { addr, 0x4c, 0x00 });
-            // Header gives total samples, samples per block, bytes per sample and the sampling
-            // interval.
-            int total_count = getArray2Data16(rcv, 3);
-            int one_count = rcv[7];
-            int cell_length = rcv[8];
-            int interval = rcv[9];
-            int time = 0;
-            int time_T = 0;
-            int now_pos = 0;
-            int last_spd = 0;
 
             try
             {
-                // Integer division drops a trailing partial block; one_count of 0 throws before
-                // the try, so the final cleanup is skipped.
+                var rcv = Send(new byte[] { addr, 0x4c, 0x00 });
+                // Header gives total samples, samples per block, bytes per sample and the sampling
+                // interval.
+                int total_count = getArray2Data16(rcv, 3);
+                int one_count = rcv[7];
+                int cell_length = rcv[8];
+                int interval = rcv[9];
+                int time = 0;
+                int time_T = 0;
+                int now_pos = 0;
+                int last_spd = 0;
+
+                // Integer division drops a trailing partial block; one_count of 0 throws and ends
+                // the read like any other failure.
                 for (int i = 0; i < total_count / one_count; i++)
                 {
                     var rcv_mon = Send(new byte[] { addr, 0x4c, 0x20, (byte)i, (byte)(i >> 8) } );

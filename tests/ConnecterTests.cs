@@ -169,5 +169,10 @@ public class ConnecterTests : IClassFixture<DriverFixture>
         Assert.Null(silent.VerCheck());
         Assert.Null(silent.ReadData_From_Driver());
         Assert.Throws<Exception>(() => silent.LoLevelSend(new byte[] { 4, 9, 0x42, 0x4f }));
+
+        var done = new ManualResetEventSlim();
+        silent.ExitMonRead += () => done.Set();
+        silent.MonRead(new MonDatas());
+        Assert.True(done.Wait(20000));
     }
 }
