@@ -253,7 +253,7 @@ namespace D6180
         /// </summary>
         public static short getArray2Data16(byte[] rcv, int offset)
         {
-            return (short)(0x0000 | rcv[offset + 0] | (short)(rcv[offset + 1] << 8));
+            return (short)(0x0000 | rcv[offset + 0] | (rcv[offset + 1] << 8));
         }
 
         /// <summary>
