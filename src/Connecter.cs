@@ -468,7 +468,7 @@ namespace D6180
         /// <summary>
         /// パラメータ更新
         /// </summary>
-        public void Adjust_6f(byte flag, int value)
+        public void Adjust_6f(byte no, int value)
         {
             try
             {
@@ -479,8 +479,8 @@ namespace D6180
                     data[i] = (byte)(value >> (i * 8));
                     csum += data[i];
                 }
-                // 0x7a = 0x0a + 0x6f + 0x01; flag is the parameter number within category 1.
-                LoLevelSend(new byte[] { 0x0a, addr, 0x6f, 0x01, flag, data[0], data[1], data[2], data[3], (byte)(0x7a+flag+addr+csum) });
+                // 0x7a = 0x0a + 0x6f + 0x01; no is the parameter number within category 1.
+                LoLevelSend(new byte[] { 0x0a, addr, 0x6f, 0x01, no, data[0], data[1], data[2], data[3], (byte)(0x7a+no+addr+csum) });
             }
             catch { }
         }
